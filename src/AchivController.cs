@@ -13,7 +13,7 @@ using System.Runtime.Serialization;
 /// </summary>
 public class AchivController : MonoBehaviour {
 
-	private AchivController achivControl;
+	private static AchivController achivControl;
 
 	private string rutaArchivo;
 

@@ -9,6 +9,10 @@ public class Amazon : MonoBehaviour {
 
 	void Start () 
 	{
+		// What doesn't apply to the Amazon build is switched off.
+		foreach (GameObject objeto in objectToDesactivate) {
+			objeto.SetActive (false);
+		}
 	}
 
 	void Update () 

@@ -197,7 +197,7 @@ public class FadeInScreen : MonoBehaviour {
 				EstadoJuego.estadoJuego.maxScoreNormalMode = puntuacion.puntuacion;
 				EstadoJuego.estadoJuego.Guardar ();
 
-				Social.ReportScore(EstadoJuego.estadoJuego.maxScoreNormalMode, "LEADERBOARD_ID_NORMAL_MODE", success => { });
+				Social.ReportScore(EstadoJuego.estadoJuego.maxScoreNormalMode, "LEADERBOARD_NORMAL_MODE_ID", success => { });
 			}
 
 		} else {
@@ -207,7 +207,7 @@ public class FadeInScreen : MonoBehaviour {
 				EstadoJuego.estadoJuego.maxScoreExpertMode = puntuacion.puntuacion;
 				EstadoJuego.estadoJuego.Guardar ();
 
-				Social.ReportScore(EstadoJuego.estadoJuego.maxScoreExpertMode, "LEADERBOARD_ID_EXPERT_MODE", success => { });
+				Social.ReportScore(EstadoJuego.estadoJuego.maxScoreExpertMode, "LEADERBOARD_EXPERT_MODE_ID", success => { });
 			}
 		}
 

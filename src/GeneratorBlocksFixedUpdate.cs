@@ -221,6 +221,7 @@ public class GeneratorBlocksFixedUpdate : MonoBehaviour
         {
             Block block = currentLevel.ArrayBlocks[i];
             block.IsMoving = false;
+            block.Stoped = false;
             switch (block.Type)
             {
                 case 1:
