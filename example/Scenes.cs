@@ -8,7 +8,8 @@ public static class Scenes {
 	public const int GroundLayer = 8;
 	public const int Sticks = 6;
 
-	// The objects of the game scene last built, for the host to drive and read.
+	// The objects of the scenes last built, for the host to drive and read.
+	public static AchivController Achievements;
 	public static GameObject Player;
 	public static Puntuacion Score;
 	public static FadeInScreen Fade;
@@ -24,7 +25,8 @@ public static class Scenes {
 	public static void BuildMenu () {
 		new GameObject ("EstadoJuego").AddComponent<EstadoJuego> ();
 		// Registered before the sign-in at start is posted, so pending achievements are sent.
-		new GameObject ("Achievements").AddComponent<AchivController> ().ShowAchivments = true;
+		Achievements = new GameObject ("Achievements").AddComponent<AchivController> ();
+		Achievements.ShowAchivments = true;
 		new GameObject ("PlayServices").AddComponent<PlayServicesController> ();
 		new GameObject ("BannerAds").AddComponent<BannerAdsFlow> ();
 		new GameObject ("InterstitialAds").AddComponent<InterstitialAdsFlow> ();

@@ -66,6 +66,9 @@ namespace GoogleMobileAds.Api
 		/// <summary>Set by the host (only tests do): no ad fills, so every load fails.</summary>
 		public static bool NoFill;
 
+		/// <summary>How many ads have been shown, for the host to read.</summary>
+		public static int Shown;
+
 		private bool loaded;
 
 		public event EventHandler<EventArgs> AdLoaded;
@@ -99,6 +102,7 @@ namespace GoogleMobileAds.Api
 		public void Show () {
 			if (!loaded)
 				return;
+			Shown++;
 			if (AdOpened != null)
 				AdOpened (this, EventArgs.Empty);
 			loaded = false;

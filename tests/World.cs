@@ -22,6 +22,7 @@ public static class World {
 		PlayGamesPlatform.Instance = new PlayGamesPlatform ();
 		GoogleAnalytics.instance = new GoogleAnalytics ();
 		InterstitialAd.NoFill = false;
+		InterstitialAd.Shown = 0;
 		BannerView.Views.Clear ();
 		FadeInScreen.windGame = false;
 		Scenes.Register ();
