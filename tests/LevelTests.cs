@@ -49,6 +49,19 @@ public class LevelTests {
 	}
 
 	[Fact]
+	public void EveryLevelStartsItsPiecesAtTheSpawnPointsAndPlaysToItsEnd () {
+		EstadoJuego estado = World.Menu ();
+		for (int level = 0; level < Arrays.ArrayLevels.Length; level++) {
+			estado.levelSelected = level;
+			World.Game ();
+			Listener listener = World.Listen ();
+			Assert.All (Arrays.ArrayLevels[level].ArrayBlocks, piece => Assert.True (System.Math.Abs (piece.GameObject.transform.position.x) >= 2));
+			World.Run (15);
+			Assert.Single (listener.heard);
+		}
+	}
+
+	[Fact]
 	public void BelowFortyFiveFramesTheFixedGeneratorRunsAndFpsIsSentOnce () {
 		World.Menu (1 / 30f);
 		World.Game ();
