@@ -30,9 +30,19 @@ public class LevelTests {
 		Assert.All (new[] { 2, 3 }, i => Assert.Equal (0, pieces[i].GameObject.transform.position.x));
 	}
 
+	float FirstBlockStopsAfter (float frame) {
+		World.Game ();
+		float time = World.Frame;
+		for (; !pieces[0].Stoped; time += frame)
+			Engine.Step (frame);
+		return time;
+	}
+
 	[Fact]
-	public void FixedGeneratorPlaysTheSameAndALevelPlaysAgainFromTheStart () {
+	public void FixedGeneratorKeepsThePaceOnTheFixedClockAndALevelPlaysAgainFromTheStart () {
 		EstadoJuego estado = World.Menu (1 / 30f);
+		// The first block stops at the same game time, whether frames come 30 or 60 times a second.
+		Assert.Equal (FirstBlockStopsAfter (1 / 30f), FirstBlockStopsAfter (World.Frame), 0.02f);
 		World.Game ();
 		Listener listener = World.Listen ();
 		Assert.True (Scenes.GeneratorFixed.activeSelf);
