@@ -46,10 +46,12 @@ public class ControladorPersonaje : MonoBehaviour {
 
 			animator.SetBool ("IsGrounded", enSuelo);
 
-			// The bound check keeps currentJump from indexing past the last block once all jumps
-			// are made.
-			if (EstadoJuego.estadoJuego.currentJump < Arrays.ArrayLevels [EstadoJuego.estadoJuego.levelSelected].ArrayBlocks.Length) {
-				if (Arrays.ArrayLevels [EstadoJuego.estadoJuego.levelSelected].ArrayBlocks [EstadoJuego.estadoJuego.currentJump].Direction == GeneratorBlocks.LEFT) {
+			// The direction of the next block (Type 0) to jump onto: coins and stars sit among the
+			// blocks, and currentJump counts the blocks landed on. The bound check keeps it from
+			// indexing past the last block once all jumps are made.
+			Block[] blocks = System.Array.FindAll (Arrays.ArrayLevels [EstadoJuego.estadoJuego.levelSelected].ArrayBlocks, block => block.Type == 0);
+			if (EstadoJuego.estadoJuego.currentJump < blocks.Length) {
+				if (blocks [EstadoJuego.estadoJuego.currentJump].Direction == GeneratorBlocks.LEFT) {
 					animator.SetBool ("JumpLeft", true);
 				} else {
 					animator.SetBool ("JumpLeft", false);

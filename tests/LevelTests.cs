@@ -100,16 +100,18 @@ public class LevelTests {
 		Assert.Equal (0.75f + 1.25f / 3, sound.pitch, 4);
 		Assert.True (sound.isPlaying);
 
+		// JumpLeft follows the next block to jump onto, past the coin that comes before it.
 		estado.currentJump = 2;
 		Engine.Press ();
 		Engine.Step (World.Frame);
 		Assert.Equal (2f, sound.pitch, 4);
-		Assert.False (animator.GetBool ("JumpLeft"));
+		Assert.True (animator.GetBool ("JumpLeft"));
 		estado.playSound = false;
 		estado.currentJump = 1;
 		Engine.Press ();
 		Engine.Step (World.Frame);
 		Assert.Equal (2f, sound.pitch, 4);
+		Assert.False (animator.GetBool ("JumpLeft"));
 
 		body.velocity = new Vector2 (0, 0);
 		Scenes.Player.transform.position = new Vector3 (0, 3, 0);
