@@ -225,6 +225,7 @@ public class InterstitialAdsFlow : MonoBehaviour
     public void HandleInterstitialLoaded(object sender, EventArgs args)
         {
             print("HandleInterstitialLoaded event received.");
+            isAdFail = false;
         }
 
     // Called when an ad request failed to load.

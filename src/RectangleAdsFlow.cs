@@ -20,6 +20,7 @@ public class RectangleAdsFlow : MonoBehaviour
         {
             //Then destroy this. This enforces our singleton pattern.
             Destroy(gameObject);
+            return;
         }
 
 

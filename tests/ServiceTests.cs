@@ -135,19 +135,19 @@ public class ServiceTests {
 	}
 
 	[Fact]
-	public void AFailedInterstitialLoadIsRetriedAtTheNextEndScreen () {
+	public void AFailedInterstitialLoadIsRetriedOnceAndAdsStayNinetySecondsApart () {
 		World.Reset ();
 		InterstitialAd.NoFill = true;
 		Application.LoadLevel ("MenuScene");
 		World.Run (91, 1);
 		InterstitialAd.NoFill = false;
-		World.Game ();
-		World.Post ("PlayerDeath");
-		Assert.Equal (0, InterstitialAd.Shown);
-		World.Run (91, 1);
-		World.Game ();
-		World.Post ("PlayerDeath");
-		Assert.Equal (1, InterstitialAd.Shown);
+		// A death every 31 s: the retry's ad is ready at the fourth, the next 90 s after it.
+		foreach (int shown in new[] { 0, 0, 0, 1, 1, 1, 2 }) {
+			World.Game ();
+			World.Post ("PlayerDeath");
+			Assert.Equal (shown, InterstitialAd.Shown);
+			World.Run (31, 1);
+		}
 	}
 
 	[Fact]
@@ -180,7 +180,7 @@ public class ServiceTests {
 		new GameObject ("Rectangle").AddComponent<RectangleAdsFlow> ();
 		Engine.Step (World.Frame);
 		Assert.Same (flow, RectangleAdsFlow.rectangleAdsFlow);
-		BannerView rectangle = BannerView.Views[0];
+		BannerView rectangle = BannerView.Views.Single ();
 		Assert.False (rectangle.IsShowing);
 		flow.ShowRectangleBanner ();
 		Assert.True (rectangle.IsShowing && rectangle.Size == AdSize.MediumRectangle);
