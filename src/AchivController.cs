@@ -181,13 +181,15 @@ public class AchivController : MonoBehaviour {
 
 		if ( (EstadoJuego.estadoJuego.levelSelected == 4) && (EstadoJuego.estadoJuego.lifes >= 10))
 		{
-			// A failed report only sets the flag and a success never clears it here. A pending
-			// flag stays until the resend after sign-in.
+			// A failed report sets the flag and saves it at once, as the callback may run after the
+			// Guardar call below; a success never clears it here. A pending flag stays until the
+			// resend after sign-in.
 			Social.ReportProgress ("ACHIEVEMENT_REACH_25_10_ID", 100.0f, 
 				(bool success) => {
 					if (!success)
 					{
 						this.reach25_10 = true;
+						this.Guardar ();
 					}
 				});
 		}
@@ -200,6 +202,7 @@ public class AchivController : MonoBehaviour {
 						if (!success)
 						{
 							this.reach50_15 = true;
+							this.Guardar ();
 						}
 					});
 			}
@@ -211,6 +214,7 @@ public class AchivController : MonoBehaviour {
 					if (!success)
 					{
 						this.reach50Normal = true;
+						this.Guardar ();
 					}
 				});
 			}
@@ -221,6 +225,7 @@ public class AchivController : MonoBehaviour {
 						if (!success)
 						{
 							this.reach50expert = true;
+							this.Guardar ();
 						}
 					});
 			}
@@ -232,6 +237,7 @@ public class AchivController : MonoBehaviour {
 					if (!success)
 					{
 						this.reach75_15 = true;
+						this.Guardar ();
 					}
 				});
 		}
@@ -246,6 +252,7 @@ public class AchivController : MonoBehaviour {
 					if (!success)
 					{
 						this.NormalModeCompleted = true;
+						this.Guardar ();
 					}
 				});
 			}
@@ -256,6 +263,7 @@ public class AchivController : MonoBehaviour {
 					if (!success)
 					{
 						this.ExperModeCompleted = true;
+						this.Guardar ();
 					}
 				});
 			}

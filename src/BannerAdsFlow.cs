@@ -72,13 +72,14 @@ public class BannerAdsFlow : MonoBehaviour
         {
             // Load the banner with the request.
             bannerView.LoadAd(createAdRequest());
+            bannerView.Show();
         }
     }
 
     public void HideBanner()
     {
         Debug.Log("HideBanner");
-        bannerView.Destroy();
+        bannerView.Hide();
     }
 
     

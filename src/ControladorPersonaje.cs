@@ -75,10 +75,9 @@ public class ControladorPersonaje : MonoBehaviour {
 					GetComponent<AudioSource> ().Play ();
 				}
 
-				// enSuelo was true to get here and is only refreshed in FixedUpdate, so this is
-				// never true in the same frame.
-				if (!enSuelo)
-					yaSaltado = true;
+				// enSuelo is only refreshed in FixedUpdate, so taps before the next physics step
+				// must not jump again.
+				yaSaltado = true;
 			}
 		}
 	}

@@ -60,6 +60,9 @@ public class InterstitialAdsFlow : MonoBehaviour
     IEnumerator SetAdToActive()
     {
         yield return new WaitForSeconds(90);
+        // An ad still loading then is marked ready once it loads, unless the load fails.
+        while (!interstitial.IsLoaded() && !isAdFail)
+            yield return null;
         
         if (interstitial.IsLoaded())
         {

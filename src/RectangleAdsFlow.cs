@@ -61,11 +61,12 @@ public class RectangleAdsFlow : MonoBehaviour
             
         // Load the banner with the request.
         bannerRectangleView.LoadAd(createAdRequest());
+        bannerRectangleView.Show();
     }
 
     public void HideRectangleBanner()
     {
-        bannerRectangleView.Destroy();
+        bannerRectangleView.Hide();
     }
     
     

@@ -1,6 +1,6 @@
-// Stand-in for the ad service (Google Mobile Ads). No network: a banner shows once loaded, and an
-// interstitial loads at once unless the host has said that no ad fills; showing one opens it and
-// the person closes it straight away.
+// Stand-in for the ad service (Google Mobile Ads). No network: a banner shows once loaded while
+// not hidden, and a destroyed one is gone; an interstitial loads at once unless the host has said
+// that no ad fills; showing one opens it and the person closes it straight away.
 using System;
 using System.Collections.Generic;
 
@@ -42,19 +42,30 @@ namespace GoogleMobileAds.Api
 
 		public readonly AdSize Size;
 
-		public bool IsShowing { get; private set; }
+		private bool loaded, hidden, destroyed;
+
+		public bool IsShowing { get { return loaded && !hidden && !destroyed; } }
 
 		public BannerView (string adUnitId, AdSize size, AdPosition position) {
 			Size = size;
 			Views.Add (this);
 		}
 
+		/// <summary>A destroyed view is gone: it loads nothing more.</summary>
 		public void LoadAd (AdRequest request) {
-			IsShowing = true;
+			loaded = !destroyed;
+		}
+
+		public void Hide () {
+			hidden = true;
+		}
+
+		public void Show () {
+			hidden = false;
 		}
 
 		public void Destroy () {
-			IsShowing = false;
+			destroyed = true;
 		}
 	}
 

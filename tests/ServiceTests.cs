@@ -55,6 +55,33 @@ public class ServiceTests {
 		Assert.Empty (PlayGamesPlatform.Instance.Achievements);
 	}
 
+	/// <summary>The service as it is on a device: a report's callback comes later, not at once.</summary>
+	class LateCallbacks : UnityEngine.SocialPlatforms.ISocialPlatform {
+		public readonly List<System.Action> pending = new List<System.Action> ();
+		public UnityEngine.SocialPlatforms.ILocalUser localUser { get { return PlayGamesPlatform.Instance.localUser; } }
+		public void ReportProgress (string id, double progress, System.Action<bool> callback) {
+			pending.Add (() => PlayGamesPlatform.Instance.ReportProgress (id, progress, callback));
+		}
+		public void ReportScore (long score, string board, System.Action<bool> callback) { }
+		public void ShowAchievementsUI () { }
+		public void ShowLeaderboardUI () { }
+	}
+
+	[Fact]
+	public void AReportThatFailsAfterTheSaveIsKeptAndSentAfterSignIn () {
+		EstadoJuego estado = World.Menu ();
+		LateCallbacks late = new LateCallbacks ();
+		Social.Active = late;
+		estado.levelSelected = 4;
+		World.Game ();
+		World.Post ("LevelCompleted");
+		late.pending.ForEach (report => report ());
+		PlayGamesPlatform.Activate ();
+		World.SignIn ();
+		World.Post ("SocialLocalUserAuthenticated");
+		Assert.Equal (100, PlayGamesPlatform.Instance.Achievements[Reach25]);
+	}
+
 	[Fact]
 	public void AReloadedMenuKeepsTheFirstAchievementsControllerAndItsPendingFlag () {
 		MenuWithPendingReach25 ();
@@ -186,6 +213,8 @@ public class ServiceTests {
 		Assert.True (rectangle.IsShowing && rectangle.Size == AdSize.MediumRectangle);
 		flow.HideRectangleBanner ();
 		Assert.False (rectangle.IsShowing);
+		flow.ShowRectangleBanner ();
+		Assert.True (rectangle.IsShowing);
 	}
 
 	[Fact]
