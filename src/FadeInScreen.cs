@@ -63,7 +63,7 @@ public class FadeInScreen : MonoBehaviour {
 
 			} catch (Exception e) {
 
-				Debug.Log ("ERROR BANNER BannerAdsFlow.bannerAdsFlow.ShowBanner (); is null " + e.Message.ToString ());
+				Debug.Log ("ERROR BANNER BannerAdsFlow.bannerAdsFlow.ShowBanner (); is null " + e.Message);
 
 			}
 
@@ -126,7 +126,7 @@ public class FadeInScreen : MonoBehaviour {
 
 			} catch (Exception e) {
 
-				Debug.Log ("ERROR BANNER BannerAdsFlow.bannerAdsFlow.ShowBanner (); is null " + e.Message.ToString ());
+				Debug.Log ("ERROR BANNER BannerAdsFlow.bannerAdsFlow.ShowBanner (); is null " + e.Message);
 
 			}
 			EstadoJuego.estadoJuego.pause = true;
@@ -278,7 +278,7 @@ public class FadeInScreen : MonoBehaviour {
 
 			} catch (Exception e) {
 
-				Debug.Log ("ERROR BANNER BannerAdsFlow.bannerAdsFlow.ShowBanner (); is null " + e.Message.ToString ());
+				Debug.Log ("ERROR BANNER BannerAdsFlow.bannerAdsFlow.ShowBanner (); is null " + e.Message);
 
 			}
 

@@ -31,7 +31,7 @@ public class GeneratorBlocks : MonoBehaviour {
 		try {
 			BannerAdsFlow.bannerAdsFlow.HideBanner ();
 		} catch (Exception e) {
-			Debug.Log ("ERROR BANNER BannerAdsFlow.bannerAdsFlow.HideBanner () is null"+e.Message.ToString());
+			Debug.Log ("ERROR BANNER BannerAdsFlow.bannerAdsFlow.HideBanner () is null"+e.Message);
 		}
 
 		// Pieces left from an earlier load are destroyed by tag before new ones spawn. Destroy
@@ -204,7 +204,7 @@ public class GeneratorBlocks : MonoBehaviour {
 				else
 					position = new Vector3 (BlocksPositionLeft [0].position.x, StickGameObjects [currentBlock.Id].transform.position.y, StickGameObjects [currentBlock.Id].transform.position.z);
 				
-				currentBlock.GameObject = Instantiate (coin, position, Quaternion.identity) as GameObject;
+				currentBlock.GameObject = Instantiate (coin, position, Quaternion.identity);
 				currentBlock.GameObject.name = "Coin" + i;
 				
 			} else 
@@ -221,9 +221,9 @@ public class GeneratorBlocks : MonoBehaviour {
 				// ZigZagType 1 stars use the prefab without collision. All other values use the
 				// colliding star.
 				if (currentBlock.ZigZagType == 1) {
-					currentBlock.GameObject = Instantiate (ninjaStarNoCollision, position, Quaternion.identity) as GameObject;
+					currentBlock.GameObject = Instantiate (ninjaStarNoCollision, position, Quaternion.identity);
 				} else {
-					currentBlock.GameObject = Instantiate (ninjaStar, position, Quaternion.identity) as GameObject;
+					currentBlock.GameObject = Instantiate (ninjaStar, position, Quaternion.identity);
 				}
 
 				currentBlock.GameObject.name = "NinjaStart" + i;
@@ -360,7 +360,7 @@ public class GeneratorBlocks : MonoBehaviour {
 				// Any Scale not listed keeps the stick position and posX stays 0, so the line
 				// after the switch moves the block to x = 0.
 				default:
-					currentBlock.GameObject = Instantiate (BlockSizes [4], StickGameObjects [currentBlock.Id].transform.position, Quaternion.identity) as GameObject;
+					currentBlock.GameObject = Instantiate (BlockSizes [4], StickGameObjects [currentBlock.Id].transform.position, Quaternion.identity);
 					scaleTransform = currentBlock.GameObject.transform;
 					break;
 				}
@@ -401,7 +401,7 @@ public class GeneratorBlocks : MonoBehaviour {
 			// Waits scale inversely with the level speed. For example, WaitingTime 3 at level
 			// Speed 1.5 gives 2 seconds. A level Speed of 0 divides float by zero and gives an
 			// infinite wait. The wait follows the release, so the first piece appears at once.
-			yield return new WaitForSeconds (currentLevel.ArrayBlocks [i].WaitingTime * 1 / currentLevel.Speed);
+			yield return new WaitForSeconds (currentLevel.ArrayBlocks [i].WaitingTime / currentLevel.Speed);
 		}
 	}
 
@@ -423,32 +423,32 @@ public class GeneratorBlocks : MonoBehaviour {
 		// Even and odd Id alternate between the two prefab variants of each size. This holds for
 		// all GetNBlock helpers.
 		if (pos % 2 == 0)
-			return Instantiate (BlockSizes [0], StickGameObjects [pos].transform.position, Quaternion.identity) as GameObject;
-		return Instantiate (BlockSizes [1], StickGameObjects [pos].transform.position, Quaternion.identity) as GameObject;
+			return Instantiate (BlockSizes [0], StickGameObjects [pos].transform.position, Quaternion.identity);
+		return Instantiate (BlockSizes [1], StickGameObjects [pos].transform.position, Quaternion.identity);
 	}
 
 	private GameObject Get2Block(int pos) {
 		if (pos % 2 == 0)
-			return Instantiate (BlockSizes [2], StickGameObjects [pos].transform.position, Quaternion.identity) as GameObject;
-		return Instantiate (BlockSizes [3], StickGameObjects [pos].transform.position, Quaternion.identity) as GameObject;
+			return Instantiate (BlockSizes [2], StickGameObjects [pos].transform.position, Quaternion.identity);
+		return Instantiate (BlockSizes [3], StickGameObjects [pos].transform.position, Quaternion.identity);
 	}
 
 	private GameObject Get3Block(int pos) {
 		if (pos % 2 == 0)
-			return Instantiate (BlockSizes [4], StickGameObjects [pos].transform.position, Quaternion.identity) as GameObject;
-		return Instantiate (BlockSizes [5], StickGameObjects [pos].transform.position, Quaternion.identity) as GameObject;
+			return Instantiate (BlockSizes [4], StickGameObjects [pos].transform.position, Quaternion.identity);
+		return Instantiate (BlockSizes [5], StickGameObjects [pos].transform.position, Quaternion.identity);
 	}
 
 	private GameObject Get4Block(int pos) {
 		if (pos % 2 == 0)
-			return Instantiate (BlockSizes [6], StickGameObjects [pos].transform.position, Quaternion.identity) as GameObject;
-		return Instantiate (BlockSizes [7], StickGameObjects [pos].transform.position, Quaternion.identity) as GameObject;
+			return Instantiate (BlockSizes [6], StickGameObjects [pos].transform.position, Quaternion.identity);
+		return Instantiate (BlockSizes [7], StickGameObjects [pos].transform.position, Quaternion.identity);
 	}
 
 	private GameObject Get5Block(int pos) {
 		if (pos % 2 == 0)
-			return Instantiate (BlockSizes [8], StickGameObjects [pos].transform.position, Quaternion.identity) as GameObject;
-		return Instantiate (BlockSizes [9], StickGameObjects [pos].transform.position, Quaternion.identity) as GameObject;
+			return Instantiate (BlockSizes [8], StickGameObjects [pos].transform.position, Quaternion.identity);
+		return Instantiate (BlockSizes [9], StickGameObjects [pos].transform.position, Quaternion.identity);
 	}
 
 	

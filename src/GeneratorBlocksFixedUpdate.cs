@@ -46,7 +46,7 @@ public class GeneratorBlocksFixedUpdate : MonoBehaviour
         }
         catch (System.Exception e)
         {
-            Debug.Log("ERROR BANNER BannerAdsFlow.bannerAdsFlow.HideBanner () is null" + e.Message.ToString());
+            Debug.Log("ERROR BANNER BannerAdsFlow.bannerAdsFlow.HideBanner () is null" + e.Message);
         }
         if (EstadoJuego.estadoJuego.pause)
         {
@@ -236,7 +236,7 @@ public class GeneratorBlocksFixedUpdate : MonoBehaviour
                     {
                         position = new Vector3(BlocksPositionLeft[0].position.x, StickGameObjects[block.Id].transform.position.y, StickGameObjects[block.Id].transform.position.z);                    
                     }
-                    block.GameObject= Instantiate(coin, position,Quaternion.identity) as GameObject;
+                    block.GameObject= Instantiate(coin, position,Quaternion.identity);
                     break;
                 case 2:
 					
@@ -253,18 +253,18 @@ public class GeneratorBlocksFixedUpdate : MonoBehaviour
                     if(block.ZigZagType == 2)
                     {
                        
-                        block.GameObject= Instantiate(ninjaStar, position,Quaternion.identity) as GameObject;
+                        block.GameObject= Instantiate(ninjaStar, position,Quaternion.identity);
                         Animator animator=block.GameObject.transform.GetChild(0).gameObject.GetComponent<Animator>();
                         animator.SetInteger("ZigZagIt",2);
 
                     }else if(block.ZigZagType == 1)
                     {
-                        block.GameObject= Instantiate(ninjaStarNoCollision,position,Quaternion.identity) as GameObject;
+                        block.GameObject= Instantiate(ninjaStarNoCollision,position,Quaternion.identity);
                         Animator animator=block.GameObject.transform.GetChild(0).gameObject.GetComponent<Animator>();
                         animator.SetInteger("ZigZagIt",1);
                     }else
                     {
-                         block.GameObject= Instantiate(ninjaStar, position,Quaternion.identity) as GameObject;
+                         block.GameObject= Instantiate(ninjaStar, position,Quaternion.identity);
                     }
                     
                     break;
@@ -398,7 +398,7 @@ public class GeneratorBlocksFixedUpdate : MonoBehaviour
                         // An unlisted Scale leaves desiredPosition at 0, so that block starts at x
                         // = 0 rather than at a spawn point.
                         default:
-                            block.GameObject = Instantiate(BlockSizes[4], StickGameObjects[block.Id].transform.position,Quaternion.identity) as GameObject;
+                            block.GameObject = Instantiate(BlockSizes[4], StickGameObjects[block.Id].transform.position,Quaternion.identity);
                             tran = block.GameObject.transform;
                             break;
                     }
@@ -437,7 +437,7 @@ public class GeneratorBlocksFixedUpdate : MonoBehaviour
                 Animator animator=currentBlock.GameObject.transform.GetChild(0).gameObject.GetComponent<Animator>();
                 animator.SetInteger("ZigZagIt",1);
             }
-            yield return new WaitForSeconds((currentLevel.ArrayBlocks[i].WaitingTime*1.0f)/currentLevel.Speed);
+            yield return new WaitForSeconds(currentLevel.ArrayBlocks[i].WaitingTime/currentLevel.Speed);
         }
     }
     /// <summary>
@@ -460,46 +460,46 @@ public class GeneratorBlocksFixedUpdate : MonoBehaviour
     private GameObject Get1Block(int pos) {
         if (pos % 2 == 0)
         {
-            return Instantiate(BlockSizes[0], StickGameObjects[pos].transform.position,Quaternion.identity) as GameObject;
+            return Instantiate(BlockSizes[0], StickGameObjects[pos].transform.position,Quaternion.identity);
         }
         else {
-            return Instantiate(BlockSizes[1], StickGameObjects[pos].transform.position,Quaternion.identity) as GameObject;
+            return Instantiate(BlockSizes[1], StickGameObjects[pos].transform.position,Quaternion.identity);
         }
     }
     private GameObject Get2Block(int pos) {
         if (pos % 2 == 0)
         {
-            return Instantiate(BlockSizes[2], StickGameObjects[pos].transform.position,Quaternion.identity) as GameObject;
+            return Instantiate(BlockSizes[2], StickGameObjects[pos].transform.position,Quaternion.identity);
         }
         else {
-            return Instantiate(BlockSizes[3], StickGameObjects[pos].transform.position,Quaternion.identity) as GameObject;
+            return Instantiate(BlockSizes[3], StickGameObjects[pos].transform.position,Quaternion.identity);
         }
     }
     private GameObject Get3Block(int pos) {
         if (pos % 2 == 0)
         {
-            return Instantiate(BlockSizes[4], StickGameObjects[pos].transform.position,Quaternion.identity) as GameObject;
+            return Instantiate(BlockSizes[4], StickGameObjects[pos].transform.position,Quaternion.identity);
         }
         else {
-            return Instantiate(BlockSizes[5], StickGameObjects[pos].transform.position,Quaternion.identity) as GameObject;
+            return Instantiate(BlockSizes[5], StickGameObjects[pos].transform.position,Quaternion.identity);
         }
     }
     private GameObject Get4Block(int pos) {
         if (pos % 2 == 0)
         {
-            return Instantiate(BlockSizes[6], StickGameObjects[pos].transform.position,Quaternion.identity) as GameObject;
+            return Instantiate(BlockSizes[6], StickGameObjects[pos].transform.position,Quaternion.identity);
         }
         else {
-            return Instantiate(BlockSizes[7], StickGameObjects[pos].transform.position,Quaternion.identity) as GameObject;
+            return Instantiate(BlockSizes[7], StickGameObjects[pos].transform.position,Quaternion.identity);
         }
     }
     private GameObject Get5Block(int pos) {
         if (pos % 2 == 0)
         {
-            return Instantiate(BlockSizes[8], StickGameObjects[pos].transform.position,Quaternion.identity) as GameObject;
+            return Instantiate(BlockSizes[8], StickGameObjects[pos].transform.position,Quaternion.identity);
         }
         else {
-            return Instantiate(BlockSizes[9], StickGameObjects[pos].transform.position,Quaternion.identity) as GameObject;
+            return Instantiate(BlockSizes[9], StickGameObjects[pos].transform.position,Quaternion.identity);
         }
     }
 }
