@@ -7,11 +7,8 @@ public class Analize : MonoBehaviour
     void Start()
     {
 
-        GALevel l = new GALevel();
-
-        
         // Runs once from Start, so each instance of this component logs one level event.
-        GoogleAnalytics.instance.Add(l);
+        GoogleAnalytics.instance.Add(new GALevel());
 
         GoogleAnalytics.instance.Dispatch();
 

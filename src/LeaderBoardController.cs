@@ -35,11 +35,11 @@ public class LeaderBoardController : MonoBehaviour
 	{
 		// Al enviar la puntuación no ponemos callback, para que se pueda hacer en background.
 		// El único callback que queda, que nos interesa, es el que muestra la ventana con el ránking del juego.
-		Social.ReportScore((long)EstadoJuego.estadoJuego.maxScoreNormalMode, "LEADERBOARD_NORMAL_MODE_ID", null);
+		Social.ReportScore(EstadoJuego.estadoJuego.maxScoreNormalMode, "LEADERBOARD_NORMAL_MODE_ID", null);
 		// Only this report opens the ranking screen, and only when it succeeds.
 		Social.ReportScore(EstadoJuego.estadoJuego.maxScoreExpertMode, "LEADERBOARD_EXPERT_MODE_ID",
-			(bool success3) => {
-				if(success3) {
+			(bool success) => {
+				if(success) {
 					Social.ShowLeaderboardUI();
 				}
 			});

@@ -18,8 +18,7 @@ public class Puntuacion : MonoBehaviour {
 	}
     void IncreaseScore(Notification notification) {
         // The notification data must be a boxed int, or this cast throws.
-        int IncrementValue = (int)notification.data;
-        puntuacion+=IncrementValue;
+        puntuacion+=(int)notification.data;
         // Writes back right away so the total survives a scene reload.
         EstadoJuego.estadoJuego.currentScore=puntuacion;
         actualizarMarcador();
